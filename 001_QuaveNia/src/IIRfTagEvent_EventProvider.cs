@@ -14,7 +14,7 @@ namespace QuaveNia
     using System.Reflection;
     using System.Runtime.InteropServices;
 
-    sealed class IIRfTagEvent_EventProvider : System.IDisposable
+    public sealed class IIRfTagEvent_EventProvider : System.IDisposable
     {
         /// <summary>
         /// Set once by the constructor and used only to look up the connection point, so it
@@ -356,6 +356,33 @@ namespace QuaveNia
         public IIRfTagEvent_EventProvider(object RCWinstance)
         {
             this.m_ConnectionPointContainer = (System.Runtime.InteropServices.UCOMIConnectionPointContainer) RCWinstance;
+        }
+
+        /// <summary>
+        /// Ends the subscriptions still live: unadvises each helper's cookie and releases the
+        /// connection point, under the same lock as add and remove. Nothing may escape a finalizer,
+        /// so a component that is already gone is passed over.
+        /// </summary>
+        ~IIRfTagEvent_EventProvider()
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (this.m_ConnectionPoint == null)
+                    return;
+                foreach (QuaveNia.IIRfTagEvent_SinkHelper iIRfTagEvent_SinkHelper in this.m_aEventSinkHelpers)
+                    this.m_ConnectionPoint.Unadvise(iIRfTagEvent_SinkHelper.m_dwCookie);
+                System.Runtime.InteropServices.Marshal.ReleaseComObject((object) this.m_ConnectionPoint);
+            }
+            catch (System.Exception)
+            {
+            }
+            finally
+            {
+                this.m_ConnectionPoint = null;
+                this.m_aEventSinkHelpers = null;
+                System.Threading.Monitor.Exit(this);
+            }
         }
 
         /// <summary>

@@ -2,7 +2,8 @@
  * Plain stand-in for the label application's COM server (LabelManager2), which these machines
  * lack. It holds only the members the program calls: labels are read from text files with one
  * `name=value` line per variable, and each call writes one line to standard output naming the
- * call and its arguments, so a run shows what the program asked of the label application.
+ * call and its arguments, so a run shows what the program asked of the label application. It
+ * prints nothing, shows no dialog and changes no label, so Save has nothing to write back.
  */
 namespace LabelManager2
 {
@@ -63,8 +64,6 @@ namespace LabelManager2
         public void CloseAll(bool save)
         {
             Console.WriteLine("Documents.CloseAll({0})", save);
-            if (save)
-                opened.ForEach(document => document.Save());
             opened.Clear();
         }
     }
@@ -72,13 +71,11 @@ namespace LabelManager2
     public class Document
     {
         private readonly string fileName;
-        private readonly string[] lines;
         public readonly Variables Variables = new Variables();
 
         internal Document(string fileName, string[] lines)
         {
             this.fileName = fileName;
-            this.lines = lines;
             foreach (string line in lines)
                 if (line.IndexOf('=') > 0)
                     Variables.Count++;
@@ -97,7 +94,6 @@ namespace LabelManager2
         public void Save()
         {
             Console.WriteLine("Document.Save({0})", fileName);
-            File.WriteAllLines(fileName, lines);
         }
     }
 

@@ -33,6 +33,11 @@ namespace Tests
         {
             IIRfTagEvent_GetSystemInfoEventHandler info = (group, format) => "info";
             IIRfTagEvent_GetDataSourceDescEventHandler desc = (item, format) => "desc";
+            provider.remove_SetError((enumErrorCode code, object item, ref object value) => true);
+            provider.remove_SetDataSourceValue((item, value) => true);
+            provider.remove_GetSystemInfo(info);
+            provider.remove_GetDataSourceValue((object item, ref object value) => true);
+            provider.remove_GetDataSourceDesc(desc);
             provider.add_GetSystemInfo(info);
             provider.add_GetSystemInfo(info);
             provider.add_GetDataSourceDesc(desc);

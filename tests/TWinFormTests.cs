@@ -53,8 +53,8 @@ namespace Tests
             ((Button) Find(name)).PerformClick();
         }
 
-        /// <summary>Clicks Browse and answers the file dialog with path, or cancels it when path is null.</summary>
-        private void Browse(string path)
+        /// <summary>Clicks the button and hands the dialog it brings up to answer while it is up.</summary>
+        private void Answer(string name, Action<Form> answer)
         {
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += delegate
@@ -63,13 +63,22 @@ namespace Tests
                 if (dialog == null)
                     return;
                 timer.Stop();
+                answer(dialog);
+            };
+            timer.Start();
+            Click(name);
+            timer.Dispose();
+        }
+
+        /// <summary>Clicks Browse and answers the file dialog with path, or cancels it when path is null.</summary>
+        private void Browse(string path)
+        {
+            Answer("b_browse", dialog =>
+            {
                 if (path != null)
                     dialog.Controls.OfType<ComboBox>().First(box => box.GetType() == typeof(ComboBox) && box.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
                 dialog.Controls.OfType<Button>().First(button => button.Text == (path != null ? "Open" : "Cancel")).PerformClick();
-            };
-            timer.Start();
-            Click("b_browse");
-            timer.Dispose();
+            });
         }
 
         [Fact]
@@ -109,7 +118,9 @@ namespace Tests
             foreach (string quantity in new[] { "", "three" })
             {
                 Find("t_qty").Text = quantity;
-                Assert.Throws<FormatException>(() => Click("b_print"));
+                string reported = null;
+                Answer("b_print", dialog => { reported = dialog.Text; dialog.Close(); });
+                Assert.Equal(form.Text, reported);
             }
             Assert.Single(log.ToString().Split('\n'), line => line.StartsWith("Document.PrintDocument"));
         }
@@ -128,6 +139,8 @@ namespace Tests
         public void SaveSavesTheActiveLabel()
         {
             string path = Label("a.lab", "name=Widget\n");
+            Click("b_save");
+            Assert.DoesNotContain("Document.Save", log.ToString());
             Browse(path);
             Click("b_save");
             Assert.Contains("Document.Save(" + path + ")", log.ToString());
@@ -136,6 +149,8 @@ namespace Tests
         [Fact]
         public void QuitClosesWithoutSavingQuitsAndEndsTheProgram()
         {
+            new TWinForm().Dispose();
+            Assert.Equal("", log.ToString());
             TWinForm running = new TWinForm();
             running.Shown += delegate { ((Button) running.Controls["b_quit"]).PerformClick(); };
             Application.Run(running);

@@ -88,8 +88,9 @@ namespace QuaveNia
             try
             {
                 // count is read once before the loop; that holds because the loop breaks right
-                // after its single RemoveAt.
-                int count = this.m_aEventSinkHelpers.Count;
+                // after its single RemoveAt. With no live subscription the list is null and
+                // count is 0, so nothing changes.
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++)
                 {
                     QuaveNia.IIRfTagEvent_SinkHelper iIRfTagEvent_SinkHelper = (QuaveNia.IIRfTagEvent_SinkHelper) this.m_aEventSinkHelpers[i];
@@ -156,7 +157,7 @@ namespace QuaveNia
             System.Threading.Monitor.Enter(this);
             try
             {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++)
                 {
                     QuaveNia.IIRfTagEvent_SinkHelper iIRfTagEvent_SinkHelper = (QuaveNia.IIRfTagEvent_SinkHelper) this.m_aEventSinkHelpers[i];
@@ -212,7 +213,7 @@ namespace QuaveNia
             System.Threading.Monitor.Enter(this);
             try
             {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++)
                 {
                     QuaveNia.IIRfTagEvent_SinkHelper iIRfTagEvent_SinkHelper = (QuaveNia.IIRfTagEvent_SinkHelper) this.m_aEventSinkHelpers[i];
@@ -268,7 +269,7 @@ namespace QuaveNia
             System.Threading.Monitor.Enter(this);
             try
             {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++)
                 {
                     QuaveNia.IIRfTagEvent_SinkHelper iIRfTagEvent_SinkHelper = (QuaveNia.IIRfTagEvent_SinkHelper) this.m_aEventSinkHelpers[i];
@@ -324,7 +325,7 @@ namespace QuaveNia
             System.Threading.Monitor.Enter(this);
             try
             {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++)
                 {
                     QuaveNia.IIRfTagEvent_SinkHelper iIRfTagEvent_SinkHelper = (QuaveNia.IIRfTagEvent_SinkHelper) this.m_aEventSinkHelpers[i];

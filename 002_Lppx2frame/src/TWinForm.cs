@@ -170,6 +170,7 @@ namespace Lppx2_frame
             // 
             // b_save
             // 
+            this.b_save.Enabled = false;
             this.b_save.Location = new System.Drawing.Point(368, 56);
             this.b_save.Name = "b_save";
             this.b_save.Size = new System.Drawing.Size(40, 24);
@@ -215,9 +216,13 @@ namespace Lppx2_frame
             b_varForm.Enabled = false;
             OpenFileDialog1.InitialDirectory = CsApp.DefaultFilePath;
             OpenFileDialog1.Filter = "label Flies (*.lab)|*.lab";
+            System.IO.Stream labStream = null;
             if (OpenFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK &&
-                VariantHelper.op_Inequality(OpenFileDialog1.OpenFile(), Borland.Vcl.Units.Variants.Null()))
+                VariantHelper.op_Inequality(labStream = OpenFileDialog1.OpenFile(), Borland.Vcl.Units.Variants.Null()))
             {
+                // The stream only shows that the file can be read; closing it leaves the file
+                // free for the label application.
+                labStream.Close();
 
                 t_labFile.Text = OpenFileDialog1.FileName;
                 // Opening makes this label the active document, which print, page setup, save and
@@ -225,6 +230,7 @@ namespace Lppx2_frame
                 CsApp.Documents.Open(t_labFile.Text, false);
                 b_print.Enabled = true;
                 b_pageSetup.Enabled = true;
+                b_save.Enabled = true;
                 // A label with zero variables leaves the button disabled, since the variables
                 // dialog would have nothing to show.
                 if (CsApp.ActiveDocument.Variables.Count != 0)
@@ -244,9 +250,19 @@ namespace Lppx2_frame
         private void b_print_Click(object sender, System.EventArgs e)
         {
             string s = t_qty.Text;
-            // StrToInt throws on empty or non-numeric quantity text, and the value is passed on as
-            // the copy count without a range check.
-            CsApp.ActiveDocument.PrintDocument(Borland.Vcl.Units.SysUtils.StrToInt(s));
+            int qty;
+            // Empty, non-numeric or too large quantity text is reported and nothing is printed; a
+            // number is passed on as the copy count without a range check.
+            try
+            {
+                qty = Borland.Vcl.Units.SysUtils.StrToInt(s);
+            }
+            catch (System.Exception ex) when (ex is System.FormatException || ex is System.OverflowException)
+            {
+                System.Windows.Forms.MessageBox.Show("'" + s + "' is not a valid number of ex.", this.Text);
+                return;
+            }
+            CsApp.ActiveDocument.PrintDocument(qty);
         }
 
         private void b_varForm_Click(object sender, System.EventArgs e)
@@ -282,8 +298,12 @@ namespace Lppx2_frame
                     components.Dispose();
                 }
             }
-            CsApp.Documents.CloseAll(false);
-            CsApp.Quit();
+            // Only an explicit dispose quits the application, and only once it was started.
+            if (Disposing && CsApp != null)
+            {
+                CsApp.Documents.CloseAll(false);
+                CsApp.Quit();
+            }
             base.Dispose(Disposing);
         }
 	}

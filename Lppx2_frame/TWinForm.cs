@@ -47,7 +47,7 @@ namespace Lppx2_frame
         private System.Windows.Forms.Button b_save;
 
         [System.Runtime.InteropServices.ComVisible(false), CLSCompliant(false)]
-        public class MetaTWinForm : Borland.Delphi.d
+        public class MetaTWinForm : Borland.Delphi.TClass
 		{
 			#region Class Constructors
 
@@ -65,10 +65,9 @@ namespace Lppx2_frame
             {
                 FInstanceTypeHandle = typeof(TWinForm).TypeHandle;
             }
-            public virtual object __n44d8890f883820620ec58307()
+            public virtual object Create()
             {
-                object result = new TWinForm();
-                return result;
+                return new TWinForm();
             }
 		}
 

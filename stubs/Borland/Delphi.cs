@@ -23,7 +23,7 @@ namespace Borland.Delphi
     /// <summary>
     /// Base of a class's metaclass: it records which type the metaclass stands for.
     /// </summary>
-    public class d
+    public class TClass
     {
         public RuntimeTypeHandle FInstanceTypeHandle;
     }

@@ -110,7 +110,7 @@ namespace Lppx2_frame
             this.b_browse.Size = new System.Drawing.Size(96, 24);
             this.b_browse.TabIndex = 2;
             this.b_browse.Text = "Browse...";
-            this.b_browse.Click += new System.EventHandler(this.Button1_Click);
+            this.b_browse.Click += new System.EventHandler(this.b_browse_Click);
             // 
             // b_print
             // 
@@ -208,7 +208,7 @@ namespace Lppx2_frame
 
         }
 
-        private void Button1_Click(object sender, System.EventArgs e)
+        private void b_browse_Click(object sender, System.EventArgs e)
         {
             // Variables Form stays disabled unless the newly opened label has variables, so a
             // previous label's state does not carry over.

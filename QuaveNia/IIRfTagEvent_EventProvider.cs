@@ -35,14 +35,14 @@ namespace QuaveNia
         private System.Runtime.InteropServices.UCOMIConnectionPoint m_ConnectionPoint;
 
         /// <summary>
-        /// Looks up the connection point for the interface ID built from the byte array and starts
-        /// an empty helper list; it runs inside the caller's lock, on the first add and on any add
-        /// after the last removal.
+        /// Looks up the connection point for IIRfTagEvent's interface ID and starts an empty helper
+        /// list; it runs inside the caller's lock, on the first add and on any add after the last
+        /// removal.
         /// </summary>
         private void Init()
         {
             System.Runtime.InteropServices.UCOMIConnectionPoint tp = null;
-            System.Guid refid = new System.Guid(new byte[]{157, 33, 68, 233, 179, 96, 49, 64, 150, 246, 243, 10, 232, 238, 122, 177});
+            System.Guid refid = typeof(QuaveNia.IIRfTagEvent).GUID;
             // If the component reports failure this call throws before anything is stored, so
             // m_ConnectionPoint stays null and the next add tries the lookup again.
             this.m_ConnectionPointContainer.FindConnectionPoint(ref refid, out tp);
@@ -110,7 +110,7 @@ namespace QuaveNia
                             // ReleaseComObject drops this wrapper's reference to the connection
                             // point; the container field is kept, so Init can find the point again
                             // on a later add.
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject((object) this.m_ConnectionPoint);
+                            System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                             this.m_ConnectionPoint = null;
                             this.m_aEventSinkHelpers = null;
                         }
@@ -167,7 +167,7 @@ namespace QuaveNia
                         this.m_ConnectionPoint.Unadvise(iIRfTagEvent_SinkHelper.m_dwCookie);
                         if (count == 1)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject((object) this.m_ConnectionPoint);
+                            System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                             this.m_ConnectionPoint = null;
                             this.m_aEventSinkHelpers = null;
                         }
@@ -223,7 +223,7 @@ namespace QuaveNia
                         this.m_ConnectionPoint.Unadvise(iIRfTagEvent_SinkHelper.m_dwCookie);
                         if (count == 1)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject((object) this.m_ConnectionPoint);
+                            System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                             this.m_ConnectionPoint = null;
                             this.m_aEventSinkHelpers = null;
                         }
@@ -279,7 +279,7 @@ namespace QuaveNia
                         this.m_ConnectionPoint.Unadvise(iIRfTagEvent_SinkHelper.m_dwCookie);
                         if (count == 1)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject((object) this.m_ConnectionPoint);
+                            System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                             this.m_ConnectionPoint = null;
                             this.m_aEventSinkHelpers = null;
                         }
@@ -335,7 +335,7 @@ namespace QuaveNia
                         this.m_ConnectionPoint.Unadvise(iIRfTagEvent_SinkHelper.m_dwCookie);
                         if (count == 1)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject((object) this.m_ConnectionPoint);
+                            System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
                             this.m_ConnectionPoint = null;
                             this.m_aEventSinkHelpers = null;
                         }
@@ -373,7 +373,7 @@ namespace QuaveNia
                     return;
                 foreach (QuaveNia.IIRfTagEvent_SinkHelper iIRfTagEvent_SinkHelper in this.m_aEventSinkHelpers)
                     this.m_ConnectionPoint.Unadvise(iIRfTagEvent_SinkHelper.m_dwCookie);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject((object) this.m_ConnectionPoint);
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
             }
             catch (System.Exception)
             {

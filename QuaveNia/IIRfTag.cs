@@ -11,10 +11,10 @@ namespace QuaveNia
     using System.Runtime.InteropServices;
 
     /// <summary>
-    /// InterfaceType(2) is InterfaceIsIDispatch, so the runtime binds each call by DispId rather
-    /// than by vtable slot; the DispIds, not the declaration order, must match the component.
+    /// InterfaceIsIDispatch makes the runtime bind each call by DispId rather than by vtable slot;
+    /// the DispIds, not the declaration order, must match the component.
     /// </summary>
-    [ComImport, Guid("19889854-F666-4034-93B2-C6FD03219526"), InterfaceType(2), TypeLibType(4096)]
+    [ComImport, Guid("19889854-F666-4034-93B2-C6FD03219526"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FDispatchable)]
     public interface IIRfTag
     {
         /// <summary>

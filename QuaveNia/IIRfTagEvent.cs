@@ -8,7 +8,7 @@ namespace QuaveNia
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
 
-    [ComImport, Guid("E944219D-60B3-4031-96F6-F30AE8EE7AB1"), InterfaceType(2), TypeLibType(4096)]
+    [ComImport, Guid("E944219D-60B3-4031-96F6-F30AE8EE7AB1"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FDispatchable)]
     public interface IIRfTagEvent
     {
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(1)]

@@ -7,7 +7,7 @@ namespace QuaveNia
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
 
-    [Guid("FCBCDB59-C2A5-4420-8579-083055AE9798"), InterfaceType(2), TypeLibType(4096), ComImport]
+    [Guid("FCBCDB59-C2A5-4420-8579-083055AE9798"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FDispatchable), ComImport]
     public interface IIRfTags
     {
         [DispId(2), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]

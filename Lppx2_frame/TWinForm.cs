@@ -296,12 +296,12 @@ namespace Lppx2_frame
                     CsApp.Quit();
                     components.Dispose();
                 }
-            }
-            // Only an explicit dispose quits the application, and only once it was started.
-            if (Disposing && CsApp != null)
-            {
-                CsApp.Documents.CloseAll(false);
-                CsApp.Quit();
+                // Only an explicit dispose quits the application, and only once it was started.
+                if (CsApp != null)
+                {
+                    CsApp.Documents.CloseAll(false);
+                    CsApp.Quit();
+                }
             }
             base.Dispose(Disposing);
         }
